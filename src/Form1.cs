@@ -947,6 +947,9 @@ namespace FileForcer
             // no change events, so assigning the same list again would leave added or removed
             // pairs out of view.
             objectListView1.DataSource = null;
+            // Mono keeps the list's old position, which can point past a shortened list and throw
+            // on rebinding; Refresh brings it back in range.
+            ((CurrencyManager)BindingContext[files]).Refresh();
             objectListView1.DataSource = files;
         }
 
