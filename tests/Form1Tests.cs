@@ -2,7 +2,6 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using FileForcer;
 using Xunit;
 
 namespace FileForcer.Tests

@@ -1,4 +1,3 @@
-using FileForcer;
 using Xunit;
 
 namespace FileForcer.Tests

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using FileForcer;
 using Xunit;
 
 // Every test points XDG_CONFIG_HOME at its own folder, so they must not run side by side.
