@@ -16,7 +16,7 @@ namespace FileForcer
         private Label label_Subtitle;
         private Panel panel_FilesCard;
         private Label label_FilesHeader;
-        private DataGridView objectListView1;
+        private DataGridView dataGridView_Files;
         private DataGridViewTextBoxColumn colMasterName;
         private DataGridViewTextBoxColumn colMasterDate;
         private DataGridViewTextBoxColumn colMasterSize;
@@ -57,7 +57,7 @@ namespace FileForcer
         public Form1()
         {
             InitializeComponent();
-            objectListView1.AutoGenerateColumns = false;
+            dataGridView_Files.AutoGenerateColumns = false;
 
             // Repaint each card on resize so its border follows the new size.
             foreach (Control card in new Control[] { panel_FilesCard, panel_AddCard, panel_WatchCard })
@@ -131,7 +131,7 @@ namespace FileForcer
             ff.RefreshTarget();
             ff.Status = InitialStatus(ff);
 
-            objectListView1.Refresh();
+            dataGridView_Files.Refresh();
             UpdateCounts();
             SetStatus($"'{ff.TargetFileName}' queued again. Press Watch to run it.");
         }
@@ -145,7 +145,7 @@ namespace FileForcer
             // were.
             ff.RefreshMaster();
             ff.RefreshTarget();
-            objectListView1.Refresh();
+            dataGridView_Files.Refresh();
             SetStatus($"Re-checked '{ff.TargetFileName}'.");
         }
 
@@ -210,7 +210,7 @@ namespace FileForcer
                 TryReplace(ff);
             }
 
-            objectListView1.Refresh();
+            dataGridView_Files.Refresh();
             UpdateCounts();
 
             // Done once nothing is waiting.
@@ -346,7 +346,7 @@ namespace FileForcer
             this.label_Subtitle = new System.Windows.Forms.Label();
             this.label_Title = new System.Windows.Forms.Label();
             this.panel_FilesCard = new System.Windows.Forms.Panel();
-            this.objectListView1 = new System.Windows.Forms.DataGridView();
+            this.dataGridView_Files = new System.Windows.Forms.DataGridView();
             this.colMasterName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colMasterDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colMasterSize = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -383,7 +383,7 @@ namespace FileForcer
             this.timer_Poll = new System.Windows.Forms.Timer(this.components);
             this.panel_Header.SuspendLayout();
             this.panel_FilesCard.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.objectListView1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Files)).BeginInit();
             this.contextMenu_List.SuspendLayout();
             this.panel_AddCard.SuspendLayout();
             this.panel_WatchCard.SuspendLayout();
@@ -430,7 +430,7 @@ namespace FileForcer
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.panel_FilesCard.BackColor = System.Drawing.Color.White;
-            this.panel_FilesCard.Controls.Add(this.objectListView1);
+            this.panel_FilesCard.Controls.Add(this.dataGridView_Files);
             this.panel_FilesCard.Controls.Add(this.button_Remove);
             this.panel_FilesCard.Controls.Add(this.label_FilesHeader);
             this.panel_FilesCard.Location = new System.Drawing.Point(16, 72);
@@ -439,18 +439,18 @@ namespace FileForcer
             this.panel_FilesCard.TabIndex = 2;
             this.panel_FilesCard.Paint += new System.Windows.Forms.PaintEventHandler(this.Card_Paint);
             // 
-            // objectListView1
+            // dataGridView_Files
             // 
-            this.objectListView1.AllowUserToAddRows = false;
-            this.objectListView1.AllowUserToDeleteRows = false;
-            this.objectListView1.AllowUserToResizeRows = false;
-            this.objectListView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.dataGridView_Files.AllowUserToAddRows = false;
+            this.dataGridView_Files.AllowUserToDeleteRows = false;
+            this.dataGridView_Files.AllowUserToResizeRows = false;
+            this.dataGridView_Files.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.objectListView1.BackgroundColor = System.Drawing.Color.White;
-            this.objectListView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.objectListView1.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.SingleHorizontal;
-            this.objectListView1.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
+            this.dataGridView_Files.BackgroundColor = System.Drawing.Color.White;
+            this.dataGridView_Files.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridView_Files.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.SingleHorizontal;
+            this.dataGridView_Files.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(246, 245, 241);
             dataGridViewCellStyle1.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -459,10 +459,10 @@ namespace FileForcer
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.FromArgb(246, 245, 241);
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.Color.FromArgb(78, 86, 84);
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-            this.objectListView1.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
-            this.objectListView1.ColumnHeadersHeight = 28;
-            this.objectListView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            this.objectListView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridView_Files.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
+            this.dataGridView_Files.ColumnHeadersHeight = 28;
+            this.dataGridView_Files.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.dataGridView_Files.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colMasterName,
             this.colMasterDate,
             this.colMasterSize,
@@ -471,7 +471,7 @@ namespace FileForcer
             this.colTargetDate,
             this.colTargetSize,
             this.colAttempts});
-            this.objectListView1.ContextMenuStrip = this.contextMenu_List;
+            this.dataGridView_Files.ContextMenuStrip = this.contextMenu_List;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.Color.White;
             dataGridViewCellStyle2.Font = new System.Drawing.Font("Segoe UI", 9F);
@@ -480,21 +480,21 @@ namespace FileForcer
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.Color.FromArgb(220, 236, 234);
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.Color.FromArgb(29, 42, 46);
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-            this.objectListView1.DefaultCellStyle = dataGridViewCellStyle2;
-            this.objectListView1.EnableHeadersVisualStyles = false;
-            this.objectListView1.GridColor = System.Drawing.Color.FromArgb(232, 229, 222);
-            this.objectListView1.Location = new System.Drawing.Point(1, 44);
-            this.objectListView1.MultiSelect = false;
-            this.objectListView1.Name = "objectListView1";
-            this.objectListView1.ReadOnly = true;
-            this.objectListView1.RowHeadersVisible = false;
-            this.objectListView1.RowTemplate.Height = 28;
-            this.objectListView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.objectListView1.Size = new System.Drawing.Size(954, 195);
-            this.objectListView1.TabIndex = 1;
-            this.objectListView1.TabStop = false;
-            this.objectListView1.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.objectListView1_CellFormatting);
-            this.objectListView1.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.objectListView1_CellMouseDown);
+            this.dataGridView_Files.DefaultCellStyle = dataGridViewCellStyle2;
+            this.dataGridView_Files.EnableHeadersVisualStyles = false;
+            this.dataGridView_Files.GridColor = System.Drawing.Color.FromArgb(232, 229, 222);
+            this.dataGridView_Files.Location = new System.Drawing.Point(1, 44);
+            this.dataGridView_Files.MultiSelect = false;
+            this.dataGridView_Files.Name = "dataGridView_Files";
+            this.dataGridView_Files.ReadOnly = true;
+            this.dataGridView_Files.RowHeadersVisible = false;
+            this.dataGridView_Files.RowTemplate.Height = 28;
+            this.dataGridView_Files.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView_Files.Size = new System.Drawing.Size(954, 195);
+            this.dataGridView_Files.TabIndex = 1;
+            this.dataGridView_Files.TabStop = false;
+            this.dataGridView_Files.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridView_Files_CellFormatting);
+            this.dataGridView_Files.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Files_CellMouseDown);
             // 
             // colMasterName
             // 
@@ -924,7 +924,7 @@ namespace FileForcer
             this.panel_Header.PerformLayout();
             this.panel_FilesCard.ResumeLayout(false);
             this.panel_FilesCard.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.objectListView1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Files)).EndInit();
             this.contextMenu_List.ResumeLayout(false);
             this.panel_AddCard.ResumeLayout(false);
             this.panel_AddCard.PerformLayout();
@@ -946,32 +946,32 @@ namespace FileForcer
             // Clearing DataSource first forces the grid to rebuild its rows. A plain List raises
             // no change events, so assigning the same list again would leave added or removed
             // pairs out of view.
-            objectListView1.DataSource = null;
+            dataGridView_Files.DataSource = null;
             // Mono keeps the list's old position, which can point past a shortened list and throw
             // on rebinding; Refresh brings it back in range.
             ((CurrencyManager)BindingContext[files]).Refresh();
-            objectListView1.DataSource = files;
+            dataGridView_Files.DataSource = files;
         }
 
         private ForcedFile SelectedFile()
         {
-            if (objectListView1.SelectedRows.Count == 0) return null;
+            if (dataGridView_Files.SelectedRows.Count == 0) return null;
             // MultiSelect is off, so at most one row is selected and index 0 is that row. The
             // result is null if the row isn't bound to a ForcedFile.
-            return objectListView1.SelectedRows[0].DataBoundItem as ForcedFile;
+            return dataGridView_Files.SelectedRows[0].DataBoundItem as ForcedFile;
         }
 
-        private void objectListView1_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        private void dataGridView_Files_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
             // A right-click doesn't change the current cell on its own, so the
             // context menu would otherwise act on whatever was highlighted last.
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0)
-                objectListView1.CurrentCell = objectListView1.Rows[e.RowIndex].Cells[0];
+                dataGridView_Files.CurrentCell = dataGridView_Files.Rows[e.RowIndex].Cells[0];
         }
 
-        private void objectListView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void dataGridView_Files_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (objectListView1.Columns[e.ColumnIndex] != colStatus) return;
+            if (dataGridView_Files.Columns[e.ColumnIndex] != colStatus) return;
             // The check runs before any formatting, while Value is still the enum, which is what
             // lets the pattern match succeed.
             if (!(e.Value is ForcedFile.ItemStatus status)) return;

@@ -36,7 +36,7 @@ namespace FileForcer.Tests
         protected static T Find<T>(Form form, string name) where T : Control
             => (T)form.Controls.Find(name, true).Single();
 
-        protected static DataGridView Grid(Form form) => Find<DataGridView>(form, "objectListView1");
+        protected static DataGridView Grid(Form form) => Find<DataGridView>(form, "dataGridView_Files");
 
         protected static ForcedFile Row(Form form, int index) => (ForcedFile)Grid(form).Rows[index].DataBoundItem;
 
